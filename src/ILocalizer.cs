@@ -1,0 +1,6 @@
+namespace Renmevik.KeywordFilterLibrary;
+
+public interface ILocalizer
+{
+    string Localize(string key);
+}

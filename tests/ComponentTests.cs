@@ -115,6 +115,18 @@ public class ComponentTests : BunitContext
         cut.Find("div.absolute").Click();
         Assert.Equal("Animals,Mammals,Plants,Oak", Shown(cut));
 
+        field.Input("C");
+        field.KeyUp(new KeyboardEventArgs { Code = "KeyC" });
+        cut.Find("div.absolute").Click();
+        field.Input("C");
+        field.KeyUp(new KeyboardEventArgs { Code = "KeyC" });
+        Assert.Equal("Animals,Mammals,Cat", Shown(cut));
+
+        cut.InvokeAsync(() => filter.Load(new KeywordItemData("Cat"), new KeywordItemData("Dog")));
+        field.Input("C");
+        field.KeyUp(new KeyboardEventArgs { Code = "KeyC" });
+        Assert.Equal("Cat", Shown(cut));
+
         field.Input("zebra");
         field.KeyUp(new KeyboardEventArgs { Code = "Enter" });
         Assert.Contains("No keywords found", cut.Markup);

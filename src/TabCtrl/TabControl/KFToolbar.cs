@@ -37,6 +37,7 @@ public partial class KFToolbar
     void ResetSearch()
     {
         m_searchString = string.Empty;
+        m_oldSearchString = string.Empty;
     }
     private bool InInSearch
     {
@@ -69,6 +70,7 @@ public partial class KFToolbar
     {
         KeywordFilter!.KeywordsInterface!.IsAllCollapse = m_toggleStateOld;
         m_searchString = string.Empty;
+        m_oldSearchString = string.Empty;
         KeywordFilter!.KeywordsInterface!.Search(string.Empty);//turn off searching after filtering
     }
 

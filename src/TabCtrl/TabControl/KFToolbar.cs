@@ -39,7 +39,7 @@ public partial class KFToolbar
         m_searchString = string.Empty;
         m_oldSearchString = string.Empty;
     }
-    private bool InInSearch
+    private bool IsInSearch
     {
         get
         {

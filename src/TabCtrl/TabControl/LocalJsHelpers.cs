@@ -59,15 +59,13 @@ public class LocalJsInterop : IAsyncDisposable
 
     public async ValueTask<int> GetCarretPosition(string id)
     {
-        IJSObjectReference module = await moduleTask!.Value!;
-        int value = await module.InvokeAsync<int>("DFRL_helpers.getCarretPosition", id);
-        return value;
+        var module = await moduleTask.Value;
+        return await module.InvokeAsync<int>("DFRL_helpers.getCarretPosition", id);
     }
 
     public async ValueTask<object> SetCarretPosition(string id, int value)
     {
-        IJSObjectReference module = await moduleTask!.Value!;
-        object? res = await module.InvokeAsync<object>("DFRL_helpers.setCarretPosition", id, value);
-        return res;
+        var module = await moduleTask.Value;
+        return await module.InvokeAsync<object>("DFRL_helpers.setCarretPosition", id, value);
     }
 }
